@@ -405,6 +405,68 @@ namespace ANPOPLib
 	}
 
 	/// <summary>
+	/// Coclass interface of the message class: it carries IPOPMSG's Guid, and CoClass makes
+	/// new POPMSG() create a POPMSGClass.
+	/// </summary>
+	[ComImport, Guid("D0726D63-3EF4-11D5-84CC-959D463AB623"), CoClass(typeof(POPMSGClass))]
+	public interface POPMSG : IPOPMSG
+	{
+	}
+
+	/// <summary>
+	/// Coclass interface of the queue class: new Pop3Queue() creates a Pop3QueueClass.
+	/// </summary>
+	[ComImport, Guid("BE44A1EC-8EBC-47A3-8221-9B03839F2FB3"), CoClass(typeof(Pop3QueueClass))]
+	public interface Pop3Queue : IPop3Queue
+	{
+	}
+
+	/// <summary>
+	/// A request carried by the queue as an interface pointer. No member of it is called here; the
+	/// Guid is this library's own, as no native one is known.
+	/// </summary>
+	[ComImport, Guid("6DC0CF41-BABA-478B-AAF0-1662289CF42A"), TypeLibType(4160)]
+	public interface pop3Request
+	{
+	}
+
+	/// <summary>
+	/// Managed face of the event interface: the runtime creates the provider named here on the COM
+	/// object, and each event's add and remove reach that provider.
+	/// </summary>
+	[ComEventInterface(typeof(_IEventThreadObjEvents), typeof(_IEventThreadObjEvents_EventProvider)), ComVisible(false)]
+	public interface _IEventThreadObjEvents_Event
+	{
+		event _IEventThreadObjEvents_OnConnectedEventHandler OnConnected;
+
+		event _IEventThreadObjEvents_OnClosedEventHandler OnClosed;
+
+		event _IEventThreadObjEvents_OnReceivingEventHandler OnReceiving;
+
+		event _IEventThreadObjEvents_OnDeletedEventHandler OnDeleted;
+
+		event _IEventThreadObjEvents_OnGetMsgIDEventHandler OnGetMsgID;
+
+		event _IEventThreadObjEvents_OnGetMsgSizeEventHandler OnGetMsgSize;
+
+		event _IEventThreadObjEvents_OnGetSizeOfMailsEventHandler OnGetSizeOfMails;
+
+		event _IEventThreadObjEvents_OnGetTotalOfMailsEventHandler OnGetTotalOfMails;
+
+		event _IEventThreadObjEvents_OnRetrieveEventHandler OnRetrieve;
+
+		event _IEventThreadObjEvents_OnRetrievedEventHandler OnRetrieved;
+
+		event _IEventThreadObjEvents_OnGetMsgHeaderEventHandler OnGetMsgHeader;
+
+		event _IEventThreadObjEvents_OnErrorEventHandler OnError;
+
+		event _IEventThreadObjEvents_OnSendCommandEventHandler OnSendCommand;
+
+		event _IEventThreadObjEvents_OnServerRespondEventHandler OnServerRespond;
+	}
+
+	/// <summary>
 	/// Delegates are ComVisible(false) because they exist only for managed event subscription and
 	/// are not exposed back to COM; each signature must match its event method in
 	/// _IEventThreadObjEvents.
@@ -418,6 +480,12 @@ namespace ANPOPLib
 	/// </summary>
 	[ComVisible(false)]
 	public delegate void _IEventThreadObjEvents_OnSendCommandEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string Command);
+
+	/// <summary>
+	/// In/out BSTR like OnSendCommand, so a response the handler rewrites reaches the native side.
+	/// </summary>
+	[ComVisible(false)]
+	public delegate void _IEventThreadObjEvents_OnServerRespondEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string Response);
 
 	[ComVisible(false)]
 	public delegate void _IEventThreadObjEvents_OnGetSizeOfMailsEventHandler([In] int lSize);
