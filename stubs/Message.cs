@@ -188,10 +188,12 @@ namespace ANPOPLib.Stubs
 			while (tokenizer.ReadNextToken(out HtmlToken token)) {
 				if (token is HtmlDataToken data && !hidden)
 					text.Append(Regex.Replace(data.Data, @"\s+", " "));
-				else if (token is HtmlTagToken tag && (tag.Id == HtmlTagId.Script || tag.Id == HtmlTagId.Style))
-					hidden = !tag.IsEndTag;
-				else if (token is HtmlTagToken tag2 && (tag2.Id == HtmlTagId.Br || tag2.IsEndTag && blocks.Contains(tag2.Id)))
-					text.Append("\r\n");
+				else if (token is HtmlTagToken tag) {
+					if (tag.Id == HtmlTagId.Script || tag.Id == HtmlTagId.Style)
+						hidden = !tag.IsEndTag;
+					else if (tag.Id == HtmlTagId.Br || tag.IsEndTag && blocks.Contains(tag.Id))
+						text.Append("\r\n");
+				}
 			}
 			return Regex.Replace(text.ToString(), @" *\r\n *", "\r\n").Trim(' ');
 		}
