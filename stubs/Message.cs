@@ -79,15 +79,15 @@ namespace ANPOPLib.Stubs
 
 		public string GetDate() => message.Headers[HeaderId.Date] ?? "";
 
-		public string GetReplyTo() => message.ReplyTo.Mailboxes.FirstOrDefault()?.Address ?? "";
+		public string GetReplyTo() => At(message.ReplyTo, 0)?.Address ?? "";
 
 		public string GetFrom()
 		{
-			var from = message.From.Mailboxes.FirstOrDefault();
+			var from = At(message.From, 0);
 			return string.IsNullOrEmpty(from?.Name) ? from?.Address ?? "" : from.Name;
 		}
 
-		public string GetFromAddress() => message.From.Mailboxes.FirstOrDefault()?.Address ?? "";
+		public string GetFromAddress() => At(message.From, 0)?.Address ?? "";
 
 		public string GetBodyText() => MainBody?.Text ?? "";
 
