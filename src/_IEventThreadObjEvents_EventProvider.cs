@@ -72,6 +72,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         // Count before removal. The loop breaks right after RemoveAt, so the shifted list is never
         // indexed past its end.
         int count = m_aEventSinkHelpers.Count;
@@ -122,6 +124,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -166,6 +170,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -210,6 +216,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -254,6 +262,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -298,6 +308,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -342,6 +354,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -386,6 +400,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -430,6 +446,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -474,6 +492,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -518,6 +538,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -562,6 +584,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -606,6 +630,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {
@@ -650,6 +676,8 @@ namespace ANPOPLib
     {
       lock(this)
       {
+        if (m_aEventSinkHelpers == null)
+          return;
         int count = m_aEventSinkHelpers.Count;
         for (int i = 0; i < count; i++)
         {

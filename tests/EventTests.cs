@@ -44,6 +44,7 @@ namespace ANPOPLib.Tests
 		public void RemovingTheLastHandlerUnadvisesAndALaterAddStartsAgain()
 		{
 			var events = ComEvents.Open(source);
+			events.OnServerRespond -= Rewrite;
 			events.OnServerRespond += Rewrite;
 			events.OnConnected += Connected;
 
@@ -59,6 +60,7 @@ namespace ANPOPLib.Tests
 			events.OnServerRespond += Rewrite;
 			Assert.Equal("+OK rewritten", Respond("+OK again"));
 			events.OnServerRespond -= Rewrite;
+			events.OnConnected -= Connected;
 			Assert.Equal(0, source.SinkCount);
 		}
 
