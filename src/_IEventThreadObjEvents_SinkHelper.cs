@@ -115,11 +115,11 @@ namespace ANPOPLib
       }
     }
 
-    public void OnGetMsgSize(int first, int second)
+    public void OnGetMsgSize(int size, int msgIndex)
     {
       if (m_OnGetMsgSizeDelegate != null)
       {
-        m_OnGetMsgSizeDelegate(first, second);
+        m_OnGetMsgSizeDelegate(size, msgIndex);
         return;
       }
     }
@@ -142,11 +142,11 @@ namespace ANPOPLib
       }
     }
 
-    public void OnReceiving(int first, int second)
+    public void OnReceiving(int bytes, int count)
     {
       if (m_OnReceivingDelegate != null)
       {
-        m_OnReceivingDelegate(first, second);
+        m_OnReceivingDelegate(bytes, count);
         return;
       }
     }
