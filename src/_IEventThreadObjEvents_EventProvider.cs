@@ -30,12 +30,10 @@ namespace ANPOPLib
     /// </summary>
     private void Init()
     {
-      UCOMIConnectionPoint pConnectionPoint = null;
-      // Interface ID of the event interface, given as raw bytes. It must match the ID the
-      // component publishes or the lookup fails.
-      Guid guid = new Guid(new byte[] {0x6b, 0x41, 0xa4, 0x87, 0xaa, 0xe4, 0x9e, 0x48, 0xa2, 0xa8, 0x26, 0x97, 0xca, 0xd6, 0x75, 0x39});
-      m_ConnectionPointContainer.FindConnectionPoint(ref guid, out pConnectionPoint);
-      m_ConnectionPoint = (UCOMIConnectionPoint) pConnectionPoint;
+      // Interface ID of the event interface. It must match the ID the component publishes or the
+      // lookup fails.
+      Guid guid = typeof(_IEventThreadObjEvents).GUID;
+      m_ConnectionPointContainer.FindConnectionPoint(ref guid, out m_ConnectionPoint);
       m_aEventSinkHelpers = new ArrayList();
     }
 
