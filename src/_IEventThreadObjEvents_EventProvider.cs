@@ -50,11 +50,9 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
         // If Advise throws, the helper is never added to the list, so no entry is left without a
         // valid cookie.
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         // The delegate is set after Advise. An event fired in between reaches a helper whose
         // delegate is still null and is ignored.
         sinkHelper.m_OnServerRespondDelegate = handler;
@@ -107,9 +105,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnSendCommandDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -153,9 +149,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnErrorDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -199,9 +193,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnGetMsgHeaderDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -245,9 +237,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnRetrievedDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -291,9 +281,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnRetrieveDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -337,9 +325,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnGetTotalOfMailsDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -383,9 +369,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnGetSizeOfMailsDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -429,9 +413,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnGetMsgSizeDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -475,9 +457,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnGetMsgIDDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -521,9 +501,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnDeletedDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -567,9 +545,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnReceivingDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -613,9 +589,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnClosedDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
@@ -659,9 +633,7 @@ namespace ANPOPLib
         if (m_ConnectionPoint == null)
           Init();
         _IEventThreadObjEvents_SinkHelper sinkHelper = new _IEventThreadObjEvents_SinkHelper();
-        int pdwCookie = 0;
-        m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-        sinkHelper.m_dwCookie = pdwCookie;
+        m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
         sinkHelper.m_OnConnectedDelegate = handler;
         m_aEventSinkHelpers.Add(sinkHelper);
       }
